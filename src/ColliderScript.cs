@@ -1,0 +1,56 @@
+using UnityEngine;
+
+/// <summary>
+/// Hit box that follows the player and raises the static died flag when it enters a building.
+/// </summary>
+public class ColliderScript : MonoBehaviour {
+
+	void OnTriggerEnter (Collider collision)
+	{
+	
+		
+		if (collision.gameObject.tag == "Buildings") {
+			print ("MORREU PORQUE COLIDIU");
+			died=true;
+			}
+	}
+	// Use this for initialization
+	
+	public static bool died = false;
+	void Start () {
+	
+	}
+
+	public Transform ragdoll;
+	private bool detectedplayer=false;
+
+	// Update is called once per frame
+	void LateUpdate () {
+
+
+
+		// Once a player has been seen the flag stays set, so the following waits for the first
+		// spawn.
+		if (GameObject.FindWithTag("Player") != null)
+			detectedplayer=true;
+
+		if (CharacterControl.died==false && detectedplayer==true)
+		{
+		GameObject target = GameObject.FindWithTag("Player");
+			ColliderScript.target = target.transform;
+
+		Vector3 position = transform.position;
+		position.x = ColliderScript.target.position.x;
+		transform.position = position;
+		position = transform.position;
+		position.z = ColliderScript.target.position.z;
+		transform.position = position;
+		position = transform.position;
+		// Held 0.5 above the player's position so the building check sits at body height.
+		position.y = ColliderScript.target.position.y + 0.5f;
+		transform.position = position;
+	}
+	}
+	
+	public static Transform target;
+}

@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// Scrolls the water texture, keeps the water 20 units behind the player on x, and moves it back on
+/// restart.
+/// </summary>
+public class waterfollow : MonoBehaviour {
+
+	public static Transform target;
+	private bool detectedplayer=false;
+
+
+	// Use this for initialization
+	void Start () {
+		GameObject target = GameObject.FindWithTag("Player");
+		waterfollow.target = target.transform;
+						}
+	
+	// Update is called once per frame
+	void Update () {
+	
+		// Scroll offset comes from total game time, so pausing (timeScale 0) stops it.
+		float acumulator =Time.time * 0.05f;
+		renderer.material.SetTextureOffset ("_MainTex", new Vector2(-acumulator,0));
+
+		if (TunnelControl.restarting==true)
+		{
+		Vector3 position = transform.position;
+		position.x=-5.304519f;
+		transform.position = position;
+		position = transform.position;
+		position.y=-0.6870533f;
+		transform.position = position;
+		position = transform.position;
+		position.z=-8.457302f;
+		transform.position = position;
+		}
+
+		// The flag stays set after the first sighting, so target is looked up again every frame
+		// while alive.
+		if (GameObject.FindWithTag("Player") != null)
+				detectedplayer=true;
+	
+		
+		if (CharacterControl.died==false && detectedplayer==true)
+		{
+			GameObject target = GameObject.FindWithTag("Player");
+			waterfollow.target = target.transform;
+			detectedplayer=true;
+		}
+	
+	}
+	void LateUpdate () {
+		if (CharacterControl.died==false )
+		{
+		Vector3 position = transform.position;
+		// Uses the last target reference; this throws if the player was destroyed while died is
+		// still false.
+		position.x = waterfollow.target.position.x-20;
+		transform.position = position;
+
+		}
+		
+	}
+}
