@@ -113,6 +113,11 @@ public static class Program {
 		Wait(1 / 30f);
 	}
 
+	public static void Space() {
+		Input.space = true;
+		Wait(1 / 30f);
+	}
+
 	static void Show() {
 		foreach (var drawn in GUI.drawn)
 			Console.WriteLine("gui: " + drawn.Replace("\n", " "));
@@ -135,10 +140,9 @@ public static class Program {
 				Wait(float.Parse(words[1]));
 			else if (words[0] == "tap")
 				Tap(float.Parse(words[1]), float.Parse(words[2]));
-			else if (words[0] == "space") {
-				Input.space = true;
-				Wait(1 / 30f);
-			} else if (words[0] == "tilt")
+			else if (words[0] == "space")
+				Space();
+			else if (words[0] == "tilt")
 				Input.acceleration.y = float.Parse(words[1]);
 			else {
 				Console.WriteLine("commands: wait SECONDS, tap X Y, space, tilt A");

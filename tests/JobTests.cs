@@ -139,11 +139,10 @@ public class JobTests {
 		Program.Wait(0.1f);
 		Assert.True(runner.position.y > 0.28f);
 		float rising = runner.rigidbody.velocity.y;
-		Input.space = true;
-		Program.Wait(1 / 30f);
+		Program.Space();
 		Assert.True(runner.rigidbody.velocity.y < rising);
 		Program.Wait(0.7f);
-		Input.space = true;
+		Program.Space();
 		Program.Wait(0.1f);
 		Assert.True(runner.position.y > 0.28f);
 		Assert.True(runner.animation.IsPlaying("jump"));
