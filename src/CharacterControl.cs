@@ -111,7 +111,7 @@ public class CharacterControl : MonoBehaviour {
 		// Speed gains 0.05 per second, so going from 12 to the cap of 20 takes about 160 seconds.
 		player_speed= Mathf.Clamp((player_speed), 5.0f, 20.0f);
 		//increase animation running speed
-		animation["walk"].speed= Mathf.Clamp((player_speed/8)*1.0f,2.5f,10.0f);
+		animation["walk"].speed= Mathf.Clamp((player_speed/12)*2.5f,2.5f,10.0f);
 
 		//increase distance_runned
 		distance_run=(int)((transform.position.x-0)/1.0);

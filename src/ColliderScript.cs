@@ -29,10 +29,11 @@ public class ColliderScript : MonoBehaviour {
 
 
 
-		// Once a player has been seen the flag stays set, so the following waits for the first
+		// The flag follows whether a player is in the scene, so the following waits for each
 		// spawn.
 		if (GameObject.FindWithTag("Player") != null)
 			detectedplayer=true;
+		else detectedplayer=false;
 
 		if (CharacterControl.died==false && detectedplayer==true)
 		{

@@ -11,8 +11,9 @@ public class PlayerTracker : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameObject target = GameObject.FindWithTag("Player");
-		// Throws if no Player-tagged object exists when Start runs.
-		PlayerTracker.target = target.transform;
+		// Left unset if no Player-tagged object exists when Start runs.
+		if (target)
+			PlayerTracker.target = target.transform;
 	}
 
 	// Update is called once per frame
@@ -33,6 +34,7 @@ public class PlayerTracker : MonoBehaviour {
 		}
 		if (GameObject.FindWithTag("Player") != null)
 			detectedplayer=true;
+		else detectedplayer=false;
 	
 		
 		if (CharacterControl.died==false && detectedplayer==true)
@@ -43,7 +45,7 @@ public class PlayerTracker : MonoBehaviour {
 		}
 	}
 	void LateUpdate () {
-		if (CharacterControl.died==false )
+		if (CharacterControl.died==false && PlayerTracker.target)
 		{
 		Vector3 position = transform.position;
 		// Only x follows; y and z stay where they are.

@@ -14,8 +14,9 @@ public class SmoothFollow : MonoBehaviour {
 
 void Start () {
 		GameObject target = GameObject.FindWithTag("Player");
-		// Throws if no Player-tagged object exists when Start runs.
-		SmoothFollow.target = target.transform;
+		// Left unset if no Player-tagged object exists when Start runs.
+		if (target)
+			SmoothFollow.target = target.transform;
 		print("Started Again");
 }
 

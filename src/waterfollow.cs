@@ -13,7 +13,8 @@ public class waterfollow : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameObject target = GameObject.FindWithTag("Player");
-		waterfollow.target = target.transform;
+		if (target)
+			waterfollow.target = target.transform;
 						}
 	
 	// Update is called once per frame
@@ -36,10 +37,11 @@ public class waterfollow : MonoBehaviour {
 		transform.position = position;
 		}
 
-		// The flag stays set after the first sighting, so target is looked up again every frame
-		// while alive.
+		// The flag follows whether a player is in the scene; while alive and seen, target is looked
+		// up again every frame.
 		if (GameObject.FindWithTag("Player") != null)
 				detectedplayer=true;
+		else detectedplayer=false;
 	
 		
 		if (CharacterControl.died==false && detectedplayer==true)
@@ -51,11 +53,10 @@ public class waterfollow : MonoBehaviour {
 	
 	}
 	void LateUpdate () {
-		if (CharacterControl.died==false )
+		if (CharacterControl.died==false && waterfollow.target)
 		{
 		Vector3 position = transform.position;
-		// Uses the last target reference; this throws if the player was destroyed while died is
-		// still false.
+		// Uses the last target reference; skipped while it is unset or the player was destroyed.
 		position.x = waterfollow.target.position.x-20;
 		transform.position = position;
 

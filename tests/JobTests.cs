@@ -11,6 +11,7 @@ using Object = UnityEngine.Object;
 // and plays it through the stand-in engine's frames with a player's input.
 public class JobTests {
 	readonly StringWriter output = new StringWriter();
+	readonly StringWriter log = new StringWriter();
 
 	public JobTests() {
 		var types = typeof(Program).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToList();
@@ -20,6 +21,7 @@ public class JobTests {
 		foreach (var initializer in types.Select(t => t.TypeInitializer).Where(i => i != null))
 			unsafe { ((delegate*<void>)initializer.MethodHandle.GetFunctionPointer())(); }
 		Console.SetOut(output);
+		Console.SetError(log);
 		Program.Build();
 		Program.Wait(1 / 30f);
 	}
@@ -247,6 +249,7 @@ public class JobTests {
 		Program.Wait(1 / 30f);
 		Assert.Equal(-8.219119f, Program.tracker.transform.position.x);
 		Assert.Equal(-5.304519f, Program.water.transform.position.x);
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]
