@@ -114,7 +114,7 @@ public class CharacterControl : MonoBehaviour {
 		animation["walk"].speed= Mathf.Clamp((player_speed/12)*2.5f,2.5f,10.0f);
 
 		//increase distance_runned
-		distance_run=(int)((transform.position.x-0)/1.0);
+		distance_run=(int)transform.position.x;
 
 		float translation = Input.GetAxis("Horizontal") * Time.deltaTime * speed;
 	
@@ -139,17 +139,15 @@ public class CharacterControl : MonoBehaviour {
 				// Whenever the runner passes a lane edge it is pulled just inside, so the tilt
 				// block above can run again.
 				if (transform.position.z >= 1.05f){
-					float j=1.04f;
-					Vector3 k = transform.position;
-					k.z = j;
-					transform.position = k;
+					Vector3 position = transform.position;
+					position.z = 1.04f;
+					transform.position = position;
 				}
 						
 				if (transform.position.z <= -1.08f){
-										float j=-1.07f;
-										Vector3 k = transform.position;
-										k.z = j;
-										transform.position = k;
+										Vector3 position = transform.position;
+										position.z = -1.07f;
+										transform.position = position;
 								}
 	
 		//horizona,, vertical, forward
@@ -246,7 +244,7 @@ public class CharacterControl : MonoBehaviour {
 
 		// The ragdoll takes the player's last pose; it carries over into the next run unless it
 		// has destroy_on_restart.
-		Instantiate(ragdoll, new Vector3(transform.position.x, transform.position.y, transform.position.z),transform.rotation);
+		Instantiate(ragdoll, transform.position,transform.rotation);
 
 		TunnelControl.showmenu=true;
 
