@@ -37,8 +37,7 @@ public class ColliderScript : MonoBehaviour {
 
 		if (CharacterControl.died==false && detectedplayer==true)
 		{
-		GameObject target = GameObject.FindWithTag("Player");
-			ColliderScript.target = target.transform;
+			ColliderScript.target = GameObject.FindWithTag("Player").transform;
 
 		Vector3 position = transform.position;
 		position.x = ColliderScript.target.position.x;

@@ -10,10 +10,10 @@ public class PlayerTracker : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject target = GameObject.FindWithTag("Player");
+		GameObject player = GameObject.FindWithTag("Player");
 		// Left unset if no Player-tagged object exists when Start runs.
-		if (target)
-			PlayerTracker.target = target.transform;
+		if (player)
+			PlayerTracker.target = player.transform;
 	}
 
 	// Update is called once per frame
@@ -39,8 +39,7 @@ public class PlayerTracker : MonoBehaviour {
 		
 		if (CharacterControl.died==false && detectedplayer==true)
 		{
-			GameObject target = GameObject.FindWithTag("Player");
-			PlayerTracker.target = target.transform;
+			PlayerTracker.target = GameObject.FindWithTag("Player").transform;
 			detectedplayer=true;
 		}
 	}

@@ -13,10 +13,10 @@ public class SmoothFollow : MonoBehaviour {
 	public float rotationDamping = 3.0f;
 
 void Start () {
-		GameObject target = GameObject.FindWithTag("Player");
+		GameObject player = GameObject.FindWithTag("Player");
 		// Left unset if no Player-tagged object exists when Start runs.
-		if (target)
-			SmoothFollow.target = target.transform;
+		if (player)
+			SmoothFollow.target = player.transform;
 		print("Started Again");
 }
 

@@ -173,8 +173,7 @@ public class TunnelControl : MonoBehaviour {
 									CharacterControl.died=false;
 								
 						
-									GameObject target = GameObject.FindWithTag("Player");
-									TunnelControl.target = target.transform;
+									TunnelControl.target = GameObject.FindWithTag("Player").transform;
 							}
 							totaltocreate=5;
 						}

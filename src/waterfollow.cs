@@ -12,9 +12,9 @@ public class waterfollow : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject target = GameObject.FindWithTag("Player");
-		if (target)
-			waterfollow.target = target.transform;
+		GameObject player = GameObject.FindWithTag("Player");
+		if (player)
+			waterfollow.target = player.transform;
 						}
 	
 	// Update is called once per frame
@@ -46,8 +46,7 @@ public class waterfollow : MonoBehaviour {
 		
 		if (CharacterControl.died==false && detectedplayer==true)
 		{
-			GameObject target = GameObject.FindWithTag("Player");
-			waterfollow.target = target.transform;
+			waterfollow.target = GameObject.FindWithTag("Player").transform;
 			detectedplayer=true;
 		}
 	
