@@ -5,11 +5,11 @@ using UnityEngine;
 /// </summary>
 public class ColliderScript : MonoBehaviour {
 
-	void OnTriggerEnter (Collider collision)
+	void OnTriggerEnter (Collider other)
 	{
 	
 		
-		if (collision.gameObject.tag == "Buildings") {
+		if (other.gameObject.tag == "Buildings") {
 			print ("MORREU PORQUE COLIDIU");
 			died=true;
 			}
