@@ -9,11 +9,11 @@ using Object = UnityEngine.Object;
 
 // Each test builds the scene as the example does, with every static field back at its first value,
 // and plays it through the stand-in engine's frames with a player's input.
-public class JobTests {
+public class GameTests {
 	readonly StringWriter output = new StringWriter();
 	readonly StringWriter log = new StringWriter();
 
-	public JobTests() {
+	public GameTests() {
 		var types = typeof(Program).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToList();
 		foreach (var field in types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
 			if (!field.IsLiteral && !field.IsInitOnly)
